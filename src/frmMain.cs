@@ -85,6 +85,17 @@ namespace _178ImageBatchDL
             txtLog.Refresh();
         }
 
+        private void AddLog(string strLog)
+        {
+            //后台线程的日志交给界面线程写入: 日志框滚动时若在后台线程, Mono下窗口会卡死
+            if (txtLog.InvokeRequired)
+            {
+                txtLog.Invoke(new Action<string>(AddLog), strLog);
+                return;
+            }
+            txtLog.Text = txtLog.Text + "\r\n" + strLog;
+        }
+
         private void llbCode_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
         {
             try
@@ -237,7 +248,7 @@ namespace _178ImageBatchDL
             DateTime currentTime = new DateTime();
             currentTime = DateTime.Now;
             string strLongTime = currentTime.ToLongTimeString().ToString();
-            txtLog.Text = txtLog.Text + "\r\n" + strLongTime + " 图片获取线程初始化...";
+            AddLog(strLongTime + " 图片获取线程初始化...");
             for (uintWish = Convert.ToUInt32(strStartID); uintWish <= uintEdnID; uintWish++)
             {
                 //图片获取
@@ -255,7 +266,7 @@ namespace _178ImageBatchDL
                         currentTime = new DateTime();
                         currentTime = DateTime.Now;
                         strLongTime = currentTime.ToLongTimeString().ToString();
-                        txtLog.Text = txtLog.Text + "\r\n" + strLongTime + " 开始抓取图片地址...";
+                        AddLog(strLongTime + " 开始抓取图片地址...");
                     }
                     // The address lines are taken by fixed position: the full-size address is
                     // expected on line index 159 and the preview address on 158 of the fetched
@@ -289,8 +300,8 @@ namespace _178ImageBatchDL
             currentTime = new DateTime();
             currentTime = DateTime.Now;
             string strLongTimeEx = currentTime.ToLongTimeString().ToString();
-            txtLog.Text = txtLog.Text + "\r\n" + strLongTimeEx + " 共获取" + uintPic + "张图片," + uintInv + "张无效";
-            txtLog.Text = txtLog.Text + "\r\n" + strLongTimeEx + " 图片地址获取完成...";
+            AddLog(strLongTimeEx + " 共获取" + uintPic + "张图片," + uintInv + "张无效");
+            AddLog(strLongTimeEx + " 图片地址获取完成...");
             btnGetImagePath.Enabled = true;
             txtStartID.Enabled = true;
             txtEndID.Enabled = true;
@@ -316,7 +327,7 @@ namespace _178ImageBatchDL
             DateTime currentTime = new DateTime();
             currentTime = DateTime.Now;
             string strLongTime = currentTime.ToLongTimeString().ToString();
-            txtLog.Text = txtLog.Text + "\r\n" + strLongTime + " 图片获取线程初始化...";
+            AddLog(strLongTime + " 图片获取线程初始化...");
             // The loop counts down with uint. It ends because the handler rejects an end ID of 0;
             // with an end of 0 the counter would wrap past zero and the loop would never end.
             for (uintWish = Convert.ToUInt32(strStartID); uintWish >= uintEdnID; uintWish--)
@@ -336,7 +347,7 @@ namespace _178ImageBatchDL
                         currentTime = new DateTime();
                         currentTime = DateTime.Now;
                         strLongTime = currentTime.ToLongTimeString().ToString();
-                        txtLog.Text = txtLog.Text + "\r\n" + strLongTime + " 开始抓取图片地址...";
+                        AddLog(strLongTime + " 开始抓取图片地址...");
                     }
                     string strRegexHigh = txtTemp.Lines[159].ToString();
                     string strRegexLow = txtTemp.Lines[158].ToString();
@@ -359,8 +370,8 @@ namespace _178ImageBatchDL
             currentTime = new DateTime();
             currentTime = DateTime.Now;
             string strLongTimeEx = currentTime.ToLongTimeString().ToString();
-            txtLog.Text = txtLog.Text + "\r\n" + strLongTimeEx + " 共获取" + uintPic + "张图片," + uintInv + "张无效";
-            txtLog.Text = txtLog.Text + "\r\n" + strLongTimeEx + " 图片地址获取完成...";
+            AddLog(strLongTimeEx + " 共获取" + uintPic + "张图片," + uintInv + "张无效");
+            AddLog(strLongTimeEx + " 图片地址获取完成...");
             btnGetImagePath.Enabled = true;
             txtStartID.Enabled = true;
             txtEndID.Enabled = true;
@@ -444,7 +455,7 @@ namespace _178ImageBatchDL
             DateTime currentTime = new DateTime();
             currentTime = DateTime.Now;
             string strLongTime = currentTime.ToLongTimeString().ToString();
-            txtLog.Text = txtLog.Text + "\r\n" + strLongTime + " 下载线程初始化...";
+            AddLog(strLongTime + " 下载线程初始化...");
             for (uintImageIndex = 1; uintImageIndex <= uintMaxImage; uintImageIndex++)
             {
                 int intImageIndex = Convert.ToInt32(uintImageIndex - 1);
@@ -453,7 +464,7 @@ namespace _178ImageBatchDL
                     currentTime = new DateTime();
                     currentTime = DateTime.Now;
                     strLongTime = currentTime.ToLongTimeString().ToString();
-                    txtLog.Text = txtLog.Text + "\r\n" + strLongTime + " 开始下载图片...";
+                    AddLog(strLongTime + " 开始下载图片...");
                 }
                 string strImagePath = lstImagePath.Items[intImageIndex].ToString();
                 string strRegex = "\\w+\\.(png|jpg|jpeg|gif|bmp)";
@@ -471,7 +482,7 @@ namespace _178ImageBatchDL
             currentTime = new DateTime();
             currentTime = DateTime.Now;
             string strLongTimeEx = currentTime.ToLongTimeString().ToString();
-            txtLog.Text = txtLog.Text + "\r\n" + strLongTimeEx + " " + strMaxImage + "张图片下载完成";
+            AddLog(strLongTimeEx + " " + strMaxImage + "张图片下载完成");
             btnDLImage.Enabled = true;
             txtStartID.Enabled = true;
             txtEndID.Enabled = true;
@@ -510,13 +521,13 @@ namespace _178ImageBatchDL
             DateTime currentTime = new DateTime();
             currentTime = DateTime.Now;
             string strTime = currentTime.ToLongTimeString().ToString();
-            txtLog.Text = txtLog.Text + "\r\n" + strTime + " 搜索线程初始化...";
+            AddLog(strTime + " 搜索线程初始化...");
             HttpWebRequest httprequest = (HttpWebRequest)WebRequest.Create(strURL);
             HttpWebResponse httpresponse = (HttpWebResponse)httprequest.GetResponse();
             currentTime = new DateTime();
             currentTime = DateTime.Now;
             strTime = currentTime.ToLongTimeString().ToString();
-            txtLog.Text = txtLog.Text + "\r\n" + strTime + " 正在搜索...";
+            AddLog(strTime + " 正在搜索...");
             StreamReader reader = new StreamReader(httpresponse.GetResponseStream(), Encoding.GetEncoding("utf-8"));
             string strHTML = reader.ReadToEnd();
             string strRegexPageCount = "page_count  : ([0-9]{1,})";
@@ -535,13 +546,13 @@ namespace _178ImageBatchDL
                 currentTime = new DateTime();
                 currentTime = DateTime.Now;
                 strTime = currentTime.ToLongTimeString().ToString();
-                txtLog.Text = txtLog.Text + "\r\n" + strTime + " 搜索出" + matchPicCount.Groups[1].Value + "张关于\"" + strKeyWord + "\"的图片";
+                AddLog(strTime + " 搜索出" + matchPicCount.Groups[1].Value + "张关于\"" + strKeyWord + "\"的图片");
                 if (intPicCount > 500)
                 {
                     currentTime = new DateTime();
                     currentTime = DateTime.Now;
                     strTime = currentTime.ToLongTimeString().ToString();
-                    txtLog.Text = txtLog.Text + "\r\n" + strTime + " 图片数量较多,请耐心等待!";
+                    AddLog(strTime + " 图片数量较多,请耐心等待!");
                 }
                 lstImagePath.Items.Clear();
                 lstPreview.Items.Clear();
@@ -549,7 +560,7 @@ namespace _178ImageBatchDL
                 currentTime = new DateTime();
                 currentTime = DateTime.Now;
                 strTime = currentTime.ToLongTimeString().ToString();
-                txtLog.Text = txtLog.Text + "\r\n" + strTime + " 正在拉取ID...";
+                AddLog(strTime + " 正在拉取ID...");
                 prgLog.Maximum = intPicCount;
                 prgLog.Value = 0;
                 //**********ImgaeIDSetFunc**********
@@ -583,7 +594,7 @@ namespace _178ImageBatchDL
                         currentTime = new DateTime();
                         currentTime = DateTime.Now;
                         strTime = currentTime.ToLongTimeString().ToString();
-                        txtLog.Text = txtLog.Text + "\r\n" + strTime + " 正在抓取图片地址...";
+                        AddLog(strTime + " 正在抓取图片地址...");
                         // The progress bar is reset for the second pass. This pass walks the
                         // collected IDs, which may differ from picture_count if the pages returned
                         // more or fewer IDs.
@@ -611,7 +622,7 @@ namespace _178ImageBatchDL
                         currentTime = new DateTime();
                         currentTime = DateTime.Now;
                         strTime = currentTime.ToLongTimeString().ToString();
-                        txtLog.Text = txtLog.Text + "\r\n" + strTime + " 图片地址获取完成...";
+                        AddLog(strTime + " 图片地址获取完成...");
                         // Controls are re-enabled only on normal completion. An exception in any
                         // DoWork here leaves them disabled, because no RunWorkerCompleted handler
                         // is attached.
@@ -627,7 +638,7 @@ namespace _178ImageBatchDL
                 currentTime = new DateTime();
                 currentTime = DateTime.Now;
                 strTime = currentTime.ToLongTimeString().ToString();
-                txtLog.Text = txtLog.Text + "\r\n" + strTime + " 未找到\"" + strKeyWord + "\",请尽量使用作品名称搜索";
+                AddLog(strTime + " 未找到\"" + strKeyWord + "\",请尽量使用作品名称搜索");
                 btnGetImagePath.Enabled = true;
                 txtStartID.Enabled = true;
                 txtEndID.Enabled = true;

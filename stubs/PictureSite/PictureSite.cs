@@ -45,11 +45,6 @@ namespace PictureSiteStub
             }) { IsBackground = true }.Start();
         }
 
-        public void Stop()
-        {
-            listener.Close();
-        }
-
         void Answer(HttpListenerContext context)
         {
             HttpListenerRequest request = context.Request;

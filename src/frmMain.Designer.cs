@@ -329,18 +329,21 @@ namespace _178ImageBatchDL
             this.bgwGetImageH.WorkerReportsProgress = true;
             this.bgwGetImageH.WorkerSupportsCancellation = true;
             this.bgwGetImageH.DoWork += new System.ComponentModel.DoWorkEventHandler(this.bgwGetImageH_DoWork);
+            this.bgwGetImageH.RunWorkerCompleted += new System.ComponentModel.RunWorkerCompletedEventHandler(this.bgw_RunWorkerCompleted);
             // 
             // bgwGetImageL
             // 
             this.bgwGetImageL.WorkerReportsProgress = true;
             this.bgwGetImageL.WorkerSupportsCancellation = true;
             this.bgwGetImageL.DoWork += new System.ComponentModel.DoWorkEventHandler(this.bgwGetImageL_DoWork);
+            this.bgwGetImageL.RunWorkerCompleted += new System.ComponentModel.RunWorkerCompletedEventHandler(this.bgw_RunWorkerCompleted);
             // 
             // bgwDLImage
             // 
             this.bgwDLImage.WorkerReportsProgress = true;
             this.bgwDLImage.WorkerSupportsCancellation = true;
             this.bgwDLImage.DoWork += new System.ComponentModel.DoWorkEventHandler(this.bgwDLImage_DoWork);
+            this.bgwDLImage.RunWorkerCompleted += new System.ComponentModel.RunWorkerCompletedEventHandler(this.bgw_RunWorkerCompleted);
             // 
             // bgwPreview
             // 
@@ -405,6 +408,7 @@ namespace _178ImageBatchDL
             this.bgwSearch.WorkerReportsProgress = true;
             this.bgwSearch.WorkerSupportsCancellation = true;
             this.bgwSearch.DoWork += new System.ComponentModel.DoWorkEventHandler(this.bgwSearch_DoWork);
+            this.bgwSearch.RunWorkerCompleted += new System.ComponentModel.RunWorkerCompletedEventHandler(this.bgw_RunWorkerCompleted);
             // 
             // frmMain
             // 

@@ -2,6 +2,7 @@ using System;
 using System.ComponentModel;
 using System.Drawing;
 using System.IO;
+using System.Linq;
 using System.Net;
 using System.Text;
 using System.Text.RegularExpressions;
@@ -19,10 +20,6 @@ namespace _178ImageBatchDL
 
         private void frmMain_Load(object sender, EventArgs e)
         {
-            // Turning off the cross-thread check lets the BackgroundWorker DoWork handlers read
-            // and write controls directly. Every worker in this form relies on it, because none of
-            // them uses ReportProgress or RunWorkerCompleted.
-            Control.CheckForIllegalCrossThreadCalls = false;
             string strLongTime = System.DateTime.Now.ToLongTimeString().ToString();
             txtLog.Text = strLongTime + " 程序始化完成...";
         }
@@ -96,6 +93,32 @@ namespace _178ImageBatchDL
             txtLog.Text = txtLog.Text + "\r\n" + strLog;
         }
 
+        private T OnUI<T>(Func<T> func)
+        {
+            //后台线程对控件的读写交给界面线程执行
+            return (T)Invoke(func);
+        }
+
+        private void OnUI(Action action)
+        {
+            Invoke(action);
+        }
+
+        private void bgw_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
+        {
+            //后台线程出错时记入日志并恢复控件
+            if (e.Error != null)
+            {
+                string strLongTime = System.DateTime.Now.ToLongTimeString().ToString();
+                txtLog.Text = txtLog.Text + "\r\n" + strLongTime + " 出错: " + e.Error.Message;
+                btnGetImagePath.Enabled = true;
+                btnDLImage.Enabled = true;
+                txtStartID.Enabled = true;
+                txtEndID.Enabled = true;
+                txtKeyWord.Enabled = true;
+            }
+        }
+
         private void llbCode_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
         {
             try
@@ -141,6 +164,8 @@ namespace _178ImageBatchDL
                 // failure or a timeout. That case counts as "exists".
                 if (hr != null && hr.StatusCode == HttpStatusCode.NotFound)
                     blnUOpen = false;
+                if (hr != null)
+                    hr.Close();
             }
             return blnUOpen;
         }
@@ -149,10 +174,10 @@ namespace _178ImageBatchDL
         {
             if (tabOR.SelectedTab == tpID)//ID获取
             {
-                // Both ID fields must be non-empty and neither may be exactly "0". The KeyPress
+                // Both ID fields must be non-empty and neither may be zero, "00" included. The KeyPress
                 // filter keeps them to digits, but pasted text is not filtered, and a value that
                 // is too large for uint throws in Convert.ToUInt32.
-                if (txtStartID.Text != "" && txtEndID.Text != "" && txtStartID.Text != "0" && txtEndID.Text != "0")
+                if (txtStartID.Text != "" && txtEndID.Text != "" && txtStartID.Text.TrimStart('0') != "" && txtEndID.Text.TrimStart('0') != "")
                 {
                     string strStartID = txtStartID.Text;
                     string strEndID = txtEndID.Text;
@@ -227,8 +252,8 @@ namespace _178ImageBatchDL
         #region ImgaeID
         private void bgwGetImageH_DoWork(object sender, DoWorkEventArgs e)
         {
-            string strStartID = txtStartID.Text;
-            string strEndID = txtEndID.Text;
+            string strStartID = OnUI(() => txtStartID.Text);
+            string strEndID = OnUI(() => txtEndID.Text);
             uint uintWish;
             uint uintEdnID = Convert.ToUInt32(strEndID);
             uint uintStaID = Convert.ToUInt32(strStartID);
@@ -240,10 +265,10 @@ namespace _178ImageBatchDL
             uint uintInv = 0;
             // Convert.ToInt32 throws when the count exceeds int.MaxValue, which is possible with
             // large uint IDs.
-            prgLog.Maximum = Convert.ToInt32(uintLighMo);
-            prgLog.Value = 0;
-            lstImagePath.Items.Clear();
-            lstPreview.Items.Clear();
+            OnUI(() => prgLog.Maximum = Convert.ToInt32(uintLighMo));
+            OnUI(() => prgLog.Value = 0);
+            OnUI(() => lstImagePath.Items.Clear());
+            OnUI(() => lstPreview.Items.Clear());
 
             DateTime currentTime = new DateTime();
             currentTime = DateTime.Now;
@@ -260,7 +285,8 @@ namespace _178ImageBatchDL
                     HttpWebResponse httpresponse = (HttpWebResponse)httprequest.GetResponse();
                     StreamReader reader = new StreamReader(httpresponse.GetResponseStream(), Encoding.GetEncoding("utf-8"));
                     string strHTML = reader.ReadToEnd();
-                    txtTemp.Text = strHTML;
+                    httpresponse.Close();
+                    OnUI(() => txtTemp.Text = strHTML);
                     if (uintPic == 0)
                     {
                         currentTime = new DateTime();
@@ -273,8 +299,8 @@ namespace _178ImageBatchDL
                     // page. A page with fewer than 160 lines throws here, and any shift in the
                     // page layout silently yields the wrong addresses, so all three copies of this
                     // step must change together.
-                    string strRegexHigh = txtTemp.Lines[159].ToString();
-                    string strRegexLow = txtTemp.Lines[158].ToString();
+                    string strRegexHigh = OnUI(() => txtTemp.Lines[159].ToString());
+                    string strRegexLow = OnUI(() => txtTemp.Lines[158].ToString());
                     string strRegex = "http://([^\\\"]+)";
                     Regex regex = new Regex(strRegex, RegexOptions.IgnoreCase);
                     Match matchH = regex.Match(strRegexHigh);
@@ -286,15 +312,15 @@ namespace _178ImageBatchDL
                     // lstImagePath and lstPreview are filled in step, one entry each per picture.
                     // The preview worker looks up lstPreview by the selected index of
                     // lstImagePath, so the two lists must always be added to and cleared together.
-                    lstImagePath.Items.Add(matchH.Groups[0].Value);
-                    lstPreview.Items.Add(strMatchL);
+                    OnUI(() => lstImagePath.Items.Add(matchH.Groups[0].Value));
+                    OnUI(() => lstPreview.Items.Add(strMatchL));
                     uintPic++;
-                    prgLog.PerformStep();
+                    OnUI(() => prgLog.PerformStep());
                 }
                 else
                 {
                     uintInv++;
-                    prgLog.PerformStep();
+                    OnUI(() => prgLog.PerformStep());
                 }
             }
             currentTime = new DateTime();
@@ -302,15 +328,15 @@ namespace _178ImageBatchDL
             string strLongTimeEx = currentTime.ToLongTimeString().ToString();
             AddLog(strLongTimeEx + " 共获取" + uintPic + "张图片," + uintInv + "张无效");
             AddLog(strLongTimeEx + " 图片地址获取完成...");
-            btnGetImagePath.Enabled = true;
-            txtStartID.Enabled = true;
-            txtEndID.Enabled = true;
-            txtKeyWord.Enabled = true;
+            OnUI(() => btnGetImagePath.Enabled = true);
+            OnUI(() => txtStartID.Enabled = true);
+            OnUI(() => txtEndID.Enabled = true);
+            OnUI(() => txtKeyWord.Enabled = true);
         }
         private void bgwGetImageL_DoWork(object sender, DoWorkEventArgs e)
         {
-            string strStartID = txtStartID.Text;
-            string strEndID = txtEndID.Text;
+            string strStartID = OnUI(() => txtStartID.Text);
+            string strEndID = OnUI(() => txtEndID.Text);
             uint uintWish;
             uint uintEdnID = Convert.ToUInt32(strEndID);
             uint uintStaID = Convert.ToUInt32(strStartID);
@@ -319,10 +345,10 @@ namespace _178ImageBatchDL
             uint uintLighMo = uintStaID - uintEdnID + 1;
             uint uintPic = 0;
             uint uintInv = 0;
-            prgLog.Maximum = Convert.ToInt32(uintLighMo);
-            prgLog.Value = 0;
-            lstImagePath.Items.Clear();
-            lstPreview.Items.Clear();
+            OnUI(() => prgLog.Maximum = Convert.ToInt32(uintLighMo));
+            OnUI(() => prgLog.Value = 0);
+            OnUI(() => lstImagePath.Items.Clear());
+            OnUI(() => lstPreview.Items.Clear());
 
             DateTime currentTime = new DateTime();
             currentTime = DateTime.Now;
@@ -341,7 +367,8 @@ namespace _178ImageBatchDL
                     HttpWebResponse httpresponse = (HttpWebResponse)httprequest.GetResponse();
                     StreamReader reader = new StreamReader(httpresponse.GetResponseStream(), Encoding.GetEncoding("utf-8"));
                     string strHTML = reader.ReadToEnd();
-                    txtTemp.Text = strHTML;
+                    httpresponse.Close();
+                    OnUI(() => txtTemp.Text = strHTML);
                     if (uintPic == 0)
                     {
                         currentTime = new DateTime();
@@ -349,22 +376,22 @@ namespace _178ImageBatchDL
                         strLongTime = currentTime.ToLongTimeString().ToString();
                         AddLog(strLongTime + " 开始抓取图片地址...");
                     }
-                    string strRegexHigh = txtTemp.Lines[159].ToString();
-                    string strRegexLow = txtTemp.Lines[158].ToString();
+                    string strRegexHigh = OnUI(() => txtTemp.Lines[159].ToString());
+                    string strRegexLow = OnUI(() => txtTemp.Lines[158].ToString());
                     string strRegex = "http://([^\\\"]+)";
                     Regex regex = new Regex(strRegex, RegexOptions.IgnoreCase);
                     Match matchH = regex.Match(strRegexHigh);
                     Match matchL = regex.Match(strRegexLow);
                     string strMatchL = Regex.Replace(matchL.Groups[0].Value, "_d_", "_b_");
-                    lstImagePath.Items.Add(matchH.Groups[0].Value);
-                    lstPreview.Items.Add(strMatchL);
+                    OnUI(() => lstImagePath.Items.Add(matchH.Groups[0].Value));
+                    OnUI(() => lstPreview.Items.Add(strMatchL));
                     uintPic++;
-                    prgLog.PerformStep();
+                    OnUI(() => prgLog.PerformStep());
                 }
                 else
                 {
                     uintInv++;
-                    prgLog.PerformStep();
+                    OnUI(() => prgLog.PerformStep());
                 }
             }
             currentTime = new DateTime();
@@ -372,10 +399,10 @@ namespace _178ImageBatchDL
             string strLongTimeEx = currentTime.ToLongTimeString().ToString();
             AddLog(strLongTimeEx + " 共获取" + uintPic + "张图片," + uintInv + "张无效");
             AddLog(strLongTimeEx + " 图片地址获取完成...");
-            btnGetImagePath.Enabled = true;
-            txtStartID.Enabled = true;
-            txtEndID.Enabled = true;
-            txtKeyWord.Enabled = true;
+            OnUI(() => btnGetImagePath.Enabled = true);
+            OnUI(() => txtStartID.Enabled = true);
+            OnUI(() => txtEndID.Enabled = true);
+            OnUI(() => txtKeyWord.Enabled = true);
         }
         #endregion
 
@@ -445,12 +472,12 @@ namespace _178ImageBatchDL
         private void bgwDLImage_DoWork(object sender, DoWorkEventArgs e)
         {
             //下载图片
-            int intMaxImage = lstImagePath.Items.Count;
+            int intMaxImage = OnUI(() => lstImagePath.Items.Count);
             string strMaxImage = intMaxImage.ToString();
             uint uintImageIndex;
             uint uintMaxImage = Convert.ToUInt32(strMaxImage);
-            prgLog.Maximum = Convert.ToInt32(uintMaxImage);
-            prgLog.Value = 0;
+            OnUI(() => prgLog.Maximum = Convert.ToInt32(uintMaxImage));
+            OnUI(() => prgLog.Value = 0);
 
             DateTime currentTime = new DateTime();
             currentTime = DateTime.Now;
@@ -466,7 +493,7 @@ namespace _178ImageBatchDL
                     strLongTime = currentTime.ToLongTimeString().ToString();
                     AddLog(strLongTime + " 开始下载图片...");
                 }
-                string strImagePath = lstImagePath.Items[intImageIndex].ToString();
+                string strImagePath = OnUI(() => lstImagePath.Items[intImageIndex].ToString());
                 string strRegex = "\\w+\\.(png|jpg|jpeg|gif|bmp)";
                 Regex regex = new Regex(strRegex, RegexOptions.IgnoreCase);
                 Match match = regex.Match(strImagePath);
@@ -474,19 +501,19 @@ namespace _178ImageBatchDL
                 // anywhere in the address. If nothing matches, the result is the folder path plus
                 // a trailing backslash, and DownloadFile fails. Two addresses with the same name
                 // overwrite each other.
-                string strImageName = txtImageSavePath.Text + "\\" + match;
+                string strImageName = OnUI(() => txtImageSavePath.Text) + "\\" + match;
                 WebClient MyWebClient = new WebClient();
                 MyWebClient.DownloadFile(strImagePath, strImageName);
-                prgLog.PerformStep();
+                OnUI(() => prgLog.PerformStep());
             }
             currentTime = new DateTime();
             currentTime = DateTime.Now;
             string strLongTimeEx = currentTime.ToLongTimeString().ToString();
             AddLog(strLongTimeEx + " " + strMaxImage + "张图片下载完成");
-            btnDLImage.Enabled = true;
-            txtStartID.Enabled = true;
-            txtEndID.Enabled = true;
-            txtKeyWord.Enabled = true;
+            OnUI(() => btnDLImage.Enabled = true);
+            OnUI(() => txtStartID.Enabled = true);
+            OnUI(() => txtEndID.Enabled = true);
+            OnUI(() => txtKeyWord.Enabled = true);
         }
         #endregion
 
@@ -501,23 +528,26 @@ namespace _178ImageBatchDL
 
         private void bgwPreview_DoWork(object sender, DoWorkEventArgs e)
         {
-            int intPicIndex = lstImagePath.SelectedIndex;
+            int intPicIndex = OnUI(() => lstImagePath.SelectedIndex);
             // SelectedIndex is -1 after the list is cleared, and a -1 here throws inside the
             // worker.
-            string strPicPreview = lstPreview.Items[intPicIndex].ToString();
+            string strPicPreview = OnUI(() => lstPreview.Items[intPicIndex].ToString());
             WebClient webClient = new WebClient();
             byte[] arrMem = webClient.DownloadData(strPicPreview);
             webClient.Dispose();
             MemoryStream memStream = new MemoryStream(arrMem);
-            picPreview.Image = Image.FromStream(memStream);
+            Image imgOld = OnUI(() => picPreview.Image);
+            OnUI(() => picPreview.Image = Image.FromStream(memStream));
+            if (imgOld != null)
+                imgOld.Dispose();
         }
 
         private void bgwSearch_DoWork(object sender, DoWorkEventArgs e)
         {
-            string strKeyWord = txtKeyWord.Text;
-            // The keyword is inserted without URL encoding. With one result per page, page_count
+            string strKeyWord = OnUI(() => txtKeyWord.Text);
+            // The keyword is URL-encoded. With one result per page, page_count
             // equals the number of pictures, and every page is fetched later on.
-            string strURL = "http://tu.178.com/search/picture?_per_page=1&_keyword=" + strKeyWord;
+            string strURL = "http://tu.178.com/search/picture?_per_page=1&_keyword=" + Uri.EscapeDataString(strKeyWord);
             DateTime currentTime = new DateTime();
             currentTime = DateTime.Now;
             string strTime = currentTime.ToLongTimeString().ToString();
@@ -530,6 +560,7 @@ namespace _178ImageBatchDL
             AddLog(strTime + " 正在搜索...");
             StreamReader reader = new StreamReader(httpresponse.GetResponseStream(), Encoding.GetEncoding("utf-8"));
             string strHTML = reader.ReadToEnd();
+            httpresponse.Close();
             string strRegexPageCount = "page_count  : ([0-9]{1,})";
             string strRegexPicCount = "picture_count : ([0-9]{1,})";
             Regex regexPageCount = new Regex(strRegexPageCount, RegexOptions.IgnoreCase);
@@ -554,24 +585,25 @@ namespace _178ImageBatchDL
                     strTime = currentTime.ToLongTimeString().ToString();
                     AddLog(strTime + " 图片数量较多,请耐心等待!");
                 }
-                lstImagePath.Items.Clear();
-                lstPreview.Items.Clear();
-                lstSearchID.Items.Clear();
+                OnUI(() => lstImagePath.Items.Clear());
+                OnUI(() => lstPreview.Items.Clear());
+                OnUI(() => lstSearchID.Items.Clear());
                 currentTime = new DateTime();
                 currentTime = DateTime.Now;
                 strTime = currentTime.ToLongTimeString().ToString();
                 AddLog(strTime + " 正在拉取ID...");
-                prgLog.Maximum = intPicCount;
-                prgLog.Value = 0;
+                OnUI(() => prgLog.Maximum = intPicCount);
+                OnUI(() => prgLog.Value = 0);
                 //**********ImgaeIDSetFunc**********
                 int intPageIndex;
                 for (intPageIndex = 1; intPageIndex <= intPageCount; intPageIndex++)
                 {
-                    string strSearchURL = "http://tu.178.com/search/picture?_per_page=1&_page_no=" + intPageIndex + "&_keyword=" + strKeyWord;
+                    string strSearchURL = "http://tu.178.com/search/picture?_per_page=1&_page_no=" + intPageIndex + "&_keyword=" + Uri.EscapeDataString(strKeyWord);
                     httprequest = (HttpWebRequest)WebRequest.Create(strSearchURL);
                     httpresponse = (HttpWebResponse)httprequest.GetResponse();
                     reader = new StreamReader(httpresponse.GetResponseStream(), Encoding.GetEncoding("utf-8"));
                     string strSearchResult = reader.ReadToEnd();
+                    httpresponse.Close();
                     string strHTMLRegex = "data_id='([0-9]{1,})";
                     Regex regexSearch = new Regex(strHTMLRegex, RegexOptions.IgnoreCase);
                     MatchCollection matchSearch = regexSearch.Matches(strSearchResult);
@@ -582,8 +614,8 @@ namespace _178ImageBatchDL
                         // the ID, is used.
                         for (int i = 1; i < gc.Count; i = i +2)
                         {
-                            lstSearchID.Items.Add(gc[i].Value);
-                             prgLog.PerformStep();
+                            OnUI(() => lstSearchID.Items.Add(gc[i].Value));
+                             OnUI(() => prgLog.PerformStep());
                         }
                     }
                 }      
@@ -598,38 +630,38 @@ namespace _178ImageBatchDL
                         // The progress bar is reset for the second pass. This pass walks the
                         // collected IDs, which may differ from picture_count if the pages returned
                         // more or fewer IDs.
-                        prgLog.Maximum = intPicCount;
-                        prgLog.Value = 0;
-                        foreach (Object SerchID in lstSearchID.Items)
+                        OnUI(() => prgLog.Maximum = intPicCount);
+                        OnUI(() => prgLog.Value = 0);
+                        foreach (Object SerchID in OnUI(() => lstSearchID.Items.Cast<Object>().ToArray()))
                         {
                             string strURl = "http://tu.178.com/picture/show/" + SerchID.ToString();
                             httprequest = (HttpWebRequest)WebRequest.Create(strURl);
                             httpresponse = (HttpWebResponse)httprequest.GetResponse();
                             reader = new StreamReader(httpresponse.GetResponseStream(), Encoding.GetEncoding("utf-8"));
                             string strPageHTML = reader.ReadToEnd();
-                            txtTemp.Text = strPageHTML;
-                            string strRegexHigh = txtTemp.Lines[159].ToString();
-                            string strRegexLow = txtTemp.Lines[158].ToString();
+                            httpresponse.Close();
+                            OnUI(() => txtTemp.Text = strPageHTML);
+                            string strRegexHigh = OnUI(() => txtTemp.Lines[159].ToString());
+                            string strRegexLow = OnUI(() => txtTemp.Lines[158].ToString());
                             string strRegex = "http://([^\\\"]+)";
                             Regex regex = new Regex(strRegex, RegexOptions.IgnoreCase);
                             Match matchH = regex.Match(strRegexHigh);
                             Match matchL = regex.Match(strRegexLow);
                             string strMatchL = Regex.Replace(matchL.Groups[0].Value, "_d_", "_b_");
-                            lstImagePath.Items.Add(matchH.Groups[0].Value);
-                            lstPreview.Items.Add(strMatchL);
-                            prgLog.PerformStep();
+                            OnUI(() => lstImagePath.Items.Add(matchH.Groups[0].Value));
+                            OnUI(() => lstPreview.Items.Add(strMatchL));
+                            OnUI(() => prgLog.PerformStep());
                         }
                         currentTime = new DateTime();
                         currentTime = DateTime.Now;
                         strTime = currentTime.ToLongTimeString().ToString();
                         AddLog(strTime + " 图片地址获取完成...");
-                        // Controls are re-enabled only on normal completion. An exception in any
-                        // DoWork here leaves them disabled, because no RunWorkerCompleted handler
-                        // is attached.
-                        btnGetImagePath.Enabled = true;
-                        txtStartID.Enabled = true;
-                        txtEndID.Enabled = true;
-                        txtKeyWord.Enabled = true;
+                        // Controls are re-enabled here on normal completion. After an exception in
+                        // any DoWork, bgw_RunWorkerCompleted logs it and re-enables them.
+                        OnUI(() => btnGetImagePath.Enabled = true);
+                        OnUI(() => txtStartID.Enabled = true);
+                        OnUI(() => txtEndID.Enabled = true);
+                        OnUI(() => txtKeyWord.Enabled = true);
                     #endregion
                 }
             }
@@ -639,10 +671,10 @@ namespace _178ImageBatchDL
                 currentTime = DateTime.Now;
                 strTime = currentTime.ToLongTimeString().ToString();
                 AddLog(strTime + " 未找到\"" + strKeyWord + "\",请尽量使用作品名称搜索");
-                btnGetImagePath.Enabled = true;
-                txtStartID.Enabled = true;
-                txtEndID.Enabled = true;
-                txtKeyWord.Enabled = true;
+                OnUI(() => btnGetImagePath.Enabled = true);
+                OnUI(() => txtStartID.Enabled = true);
+                OnUI(() => txtEndID.Enabled = true);
+                OnUI(() => txtKeyWord.Enabled = true);
             }
         }
     }

@@ -60,6 +60,8 @@ namespace _178ImageBatchDL.Tests
                     {
                         form.Show();
                         WaitFor(() => Log.Contains("程序始化完成"));
+                        // A worker that touches a control other than through the UI thread now throws.
+                        Control.CheckForIllegalCrossThreadCalls = true;
                         test();
                         WaitFor(() => !Busy);
                     }
@@ -173,11 +175,13 @@ namespace _178ImageBatchDL.Tests
         }
 
         [Fact]
-        public void FetchWithAnEmptyIDStartsNothing()
+        public void FetchWithAnEmptyOrZeroIDStartsNothing()
         {
             Run(() =>
             {
                 Fetch("", "15");
+                Assert.EndsWith(" 请输入正确的图片ID区间", Log);
+                Fetch("15", "00");
                 Assert.EndsWith(" 请输入正确的图片ID区间", Log);
                 Assert.True(Find<Button>("btnGetImagePath").Enabled);
             });
@@ -228,8 +232,12 @@ namespace _178ImageBatchDL.Tests
                 btnDLImage.PerformClick();
                 Assert.EndsWith(" 请先选择图片保存路径", Log);
                 string strFolder = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
-                Directory.CreateDirectory(strFolder);
                 Find<TextBox>("txtImageSavePath").Text = strFolder;
+                btnDLImage.PerformClick();
+                WaitFor(() => !Busy);
+                Assert.Contains(" 出错: ", Log);
+                Assert.True(btnDLImage.Enabled);
+                Directory.CreateDirectory(strFolder);
                 btnDLImage.PerformClick();
                 WaitFor(() => Log.Contains("2张图片下载完成"));
                 Assert.Equal(new[] { "14.png", "15.png" }, Directory.GetFiles(strFolder).Select(Path.GetFileName).OrderBy(n => n));

@@ -85,12 +85,7 @@ namespace _178ImageBatchDL
         private void AddLog(string strLog)
         {
             //后台线程的日志交给界面线程写入: 日志框滚动时若在后台线程, Mono下窗口会卡死
-            if (txtLog.InvokeRequired)
-            {
-                txtLog.Invoke(new Action<string>(AddLog), strLog);
-                return;
-            }
-            txtLog.Text = txtLog.Text + "\r\n" + strLog;
+            OnUI(() => txtLog.Text = txtLog.Text + "\r\n" + strLog);
         }
 
         private T OnUI<T>(Func<T> func)

@@ -244,23 +244,23 @@ namespace _178ImageBatchDL
                 }
             }
         }
-        #region ImgaeID
+        #region ImageID
         private void bgwGetImageH_DoWork(object sender, DoWorkEventArgs e)
         {
             string strStartID = OnUI(() => txtStartID.Text);
             string strEndID = OnUI(() => txtEndID.Text);
-            uint uintWish;
-            uint uintEdnID = Convert.ToUInt32(strEndID);
-            uint uintStaID = Convert.ToUInt32(strStartID);
+            uint uintID;
+            uint uintEndID = Convert.ToUInt32(strEndID);
+            uint uintStartID = Convert.ToUInt32(strStartID);
             // The count is inclusive of both ends, so the range 5 to 9 gives 9 - 5 + 1 = 5 pages.
             // The click handler starts this worker only when start <= end, so the subtraction
             // cannot wrap.
-            uint uintLighMo = uintEdnID - uintStaID + 1;
+            uint uintIDCount = uintEndID - uintStartID + 1;
             uint uintPic = 0;
             uint uintInv = 0;
             // Convert.ToInt32 throws when the count exceeds int.MaxValue, which is possible with
             // large uint IDs.
-            OnUI(() => prgLog.Maximum = Convert.ToInt32(uintLighMo));
+            OnUI(() => prgLog.Maximum = Convert.ToInt32(uintIDCount));
             OnUI(() => prgLog.Value = 0);
             OnUI(() => lstImagePath.Items.Clear());
             OnUI(() => lstPreview.Items.Clear());
@@ -269,14 +269,14 @@ namespace _178ImageBatchDL
             currentTime = DateTime.Now;
             string strLongTime = currentTime.ToLongTimeString().ToString();
             AddLog(strLongTime + " 图片获取线程初始化...");
-            for (uintWish = Convert.ToUInt32(strStartID); uintWish <= uintEdnID; uintWish++)
+            for (uintID = Convert.ToUInt32(strStartID); uintID <= uintEndID; uintID++)
             {
                 //图片获取
-                string strURl = "http://tu.178.com/picture/show/" + uintWish;
-                bool blnResult = isUrl404(strURl);
+                string strPageURL = "http://tu.178.com/picture/show/" + uintID;
+                bool blnResult = isUrl404(strPageURL);
                 if (blnResult.ToString() == "True")
                 {
-                    HttpWebRequest httprequest = (HttpWebRequest)WebRequest.Create(strURl);
+                    HttpWebRequest httprequest = (HttpWebRequest)WebRequest.Create(strPageURL);
                     HttpWebResponse httpresponse = (HttpWebResponse)httprequest.GetResponse();
                     StreamReader reader = new StreamReader(httpresponse.GetResponseStream(), Encoding.GetEncoding("utf-8"));
                     string strHTML = reader.ReadToEnd();
@@ -332,15 +332,15 @@ namespace _178ImageBatchDL
         {
             string strStartID = OnUI(() => txtStartID.Text);
             string strEndID = OnUI(() => txtEndID.Text);
-            uint uintWish;
-            uint uintEdnID = Convert.ToUInt32(strEndID);
-            uint uintStaID = Convert.ToUInt32(strStartID);
+            uint uintID;
+            uint uintEndID = Convert.ToUInt32(strEndID);
+            uint uintStartID = Convert.ToUInt32(strStartID);
             // This is the mirror of the ascending case: from 9 down to 5 gives 9 - 5 + 1 = 5
             // pages. It is only run when start > end.
-            uint uintLighMo = uintStaID - uintEdnID + 1;
+            uint uintIDCount = uintStartID - uintEndID + 1;
             uint uintPic = 0;
             uint uintInv = 0;
-            OnUI(() => prgLog.Maximum = Convert.ToInt32(uintLighMo));
+            OnUI(() => prgLog.Maximum = Convert.ToInt32(uintIDCount));
             OnUI(() => prgLog.Value = 0);
             OnUI(() => lstImagePath.Items.Clear());
             OnUI(() => lstPreview.Items.Clear());
@@ -351,14 +351,14 @@ namespace _178ImageBatchDL
             AddLog(strLongTime + " 图片获取线程初始化...");
             // The loop counts down with uint. It ends because the handler rejects an end ID of 0;
             // with an end of 0 the counter would wrap past zero and the loop would never end.
-            for (uintWish = Convert.ToUInt32(strStartID); uintWish >= uintEdnID; uintWish--)
+            for (uintID = Convert.ToUInt32(strStartID); uintID >= uintEndID; uintID--)
             {
                 //图片获取
-                string strURl = "http://tu.178.com/picture/show/" + uintWish;
-                bool blnResult = isUrl404(strURl);
+                string strPageURL = "http://tu.178.com/picture/show/" + uintID;
+                bool blnResult = isUrl404(strPageURL);
                 if (blnResult.ToString() == "True")
                 {
-                    HttpWebRequest httprequest = (HttpWebRequest)WebRequest.Create(strURl);
+                    HttpWebRequest httprequest = (HttpWebRequest)WebRequest.Create(strPageURL);
                     HttpWebResponse httpresponse = (HttpWebResponse)httprequest.GetResponse();
                     StreamReader reader = new StreamReader(httpresponse.GetResponseStream(), Encoding.GetEncoding("utf-8"));
                     string strHTML = reader.ReadToEnd();
@@ -463,7 +463,7 @@ namespace _178ImageBatchDL
                 }
             }
         }
-        #region ImgaeDL
+        #region ImageDL
         private void bgwDLImage_DoWork(object sender, DoWorkEventArgs e)
         {
             //下载图片
@@ -627,10 +627,10 @@ namespace _178ImageBatchDL
                         // more or fewer IDs.
                         OnUI(() => prgLog.Maximum = intPicCount);
                         OnUI(() => prgLog.Value = 0);
-                        foreach (Object SerchID in OnUI(() => lstSearchID.Items.Cast<Object>().ToArray()))
+                        foreach (Object SearchID in OnUI(() => lstSearchID.Items.Cast<Object>().ToArray()))
                         {
-                            string strURl = "http://tu.178.com/picture/show/" + SerchID.ToString();
-                            httprequest = (HttpWebRequest)WebRequest.Create(strURl);
+                            string strPageURL = "http://tu.178.com/picture/show/" + SearchID.ToString();
+                            httprequest = (HttpWebRequest)WebRequest.Create(strPageURL);
                             httpresponse = (HttpWebResponse)httprequest.GetResponse();
                             reader = new StreamReader(httpresponse.GetResponseStream(), Encoding.GetEncoding("utf-8"));
                             string strPageHTML = reader.ReadToEnd();

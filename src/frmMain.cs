@@ -139,10 +139,10 @@ namespace _178ImageBatchDL
         /// off. Any other failure, such as a timeout, another error status, or a redirect that
         /// raises an error, leaves the result true, and the caller then goes on to fetch the page.
         /// </summary>
-        static bool isUrl404(string sURL)
+        static bool isUrlFound(string sURL)
         {
             //判断页面是否存在
-            bool blnUOpen = true;
+            bool blnFound = true;
             try
             {
                 System.Net.HttpWebRequest request = (HttpWebRequest)WebRequest.Create(sURL);
@@ -158,11 +158,11 @@ namespace _178ImageBatchDL
                 // ex.Response is null when no response arrived at all, for example on a DNS
                 // failure or a timeout. That case counts as "exists".
                 if (hr != null && hr.StatusCode == HttpStatusCode.NotFound)
-                    blnUOpen = false;
+                    blnFound = false;
                 if (hr != null)
                     hr.Close();
             }
-            return blnUOpen;
+            return blnFound;
         }
 
         private void btnGetImagePath_Click(object sender, EventArgs e)
@@ -273,7 +273,7 @@ namespace _178ImageBatchDL
             {
                 //图片获取
                 string strPageURL = "http://tu.178.com/picture/show/" + uintID;
-                bool blnResult = isUrl404(strPageURL);
+                bool blnResult = isUrlFound(strPageURL);
                 if (blnResult.ToString() == "True")
                 {
                     HttpWebRequest httprequest = (HttpWebRequest)WebRequest.Create(strPageURL);
@@ -294,12 +294,12 @@ namespace _178ImageBatchDL
                     // page. A page with fewer than 160 lines throws here, and any shift in the
                     // page layout silently yields the wrong addresses, so all three copies of this
                     // step must change together.
-                    string strRegexHigh = OnUI(() => txtTemp.Lines[159].ToString());
-                    string strRegexLow = OnUI(() => txtTemp.Lines[158].ToString());
+                    string strLineHigh = OnUI(() => txtTemp.Lines[159].ToString());
+                    string strLineLow = OnUI(() => txtTemp.Lines[158].ToString());
                     string strRegex = "http://([^\\\"]+)";
                     Regex regex = new Regex(strRegex, RegexOptions.IgnoreCase);
-                    Match matchH = regex.Match(strRegexHigh);
-                    Match matchL = regex.Match(strRegexLow);
+                    Match matchH = regex.Match(strLineHigh);
+                    Match matchL = regex.Match(strLineLow);
                     // The preview list takes the address found on line 158 with "_d_" replaced by
                     // "_b_". If no match is found the value is an empty string and an empty entry
                     // is still added, so both lists keep the same length.
@@ -355,7 +355,7 @@ namespace _178ImageBatchDL
             {
                 //图片获取
                 string strPageURL = "http://tu.178.com/picture/show/" + uintID;
-                bool blnResult = isUrl404(strPageURL);
+                bool blnResult = isUrlFound(strPageURL);
                 if (blnResult.ToString() == "True")
                 {
                     HttpWebRequest httprequest = (HttpWebRequest)WebRequest.Create(strPageURL);
@@ -371,12 +371,12 @@ namespace _178ImageBatchDL
                         strLongTime = currentTime.ToLongTimeString().ToString();
                         AddLog(strLongTime + " 开始抓取图片地址...");
                     }
-                    string strRegexHigh = OnUI(() => txtTemp.Lines[159].ToString());
-                    string strRegexLow = OnUI(() => txtTemp.Lines[158].ToString());
+                    string strLineHigh = OnUI(() => txtTemp.Lines[159].ToString());
+                    string strLineLow = OnUI(() => txtTemp.Lines[158].ToString());
                     string strRegex = "http://([^\\\"]+)";
                     Regex regex = new Regex(strRegex, RegexOptions.IgnoreCase);
-                    Match matchH = regex.Match(strRegexHigh);
-                    Match matchL = regex.Match(strRegexLow);
+                    Match matchH = regex.Match(strLineHigh);
+                    Match matchL = regex.Match(strLineLow);
                     string strMatchL = Regex.Replace(matchL.Groups[0].Value, "_d_", "_b_");
                     OnUI(() => lstImagePath.Items.Add(matchH.Groups[0].Value));
                     OnUI(() => lstPreview.Items.Add(strMatchL));
@@ -636,12 +636,12 @@ namespace _178ImageBatchDL
                             string strPageHTML = reader.ReadToEnd();
                             httpresponse.Close();
                             OnUI(() => txtTemp.Text = strPageHTML);
-                            string strRegexHigh = OnUI(() => txtTemp.Lines[159].ToString());
-                            string strRegexLow = OnUI(() => txtTemp.Lines[158].ToString());
+                            string strLineHigh = OnUI(() => txtTemp.Lines[159].ToString());
+                            string strLineLow = OnUI(() => txtTemp.Lines[158].ToString());
                             string strRegex = "http://([^\\\"]+)";
                             Regex regex = new Regex(strRegex, RegexOptions.IgnoreCase);
-                            Match matchH = regex.Match(strRegexHigh);
-                            Match matchL = regex.Match(strRegexLow);
+                            Match matchH = regex.Match(strLineHigh);
+                            Match matchL = regex.Match(strLineLow);
                             string strMatchL = Regex.Replace(matchL.Groups[0].Value, "_d_", "_b_");
                             OnUI(() => lstImagePath.Items.Add(matchH.Groups[0].Value));
                             OnUI(() => lstPreview.Items.Add(strMatchL));

@@ -269,12 +269,12 @@ namespace _178ImageBatchDL
             currentTime = DateTime.Now;
             string strLongTime = currentTime.ToLongTimeString().ToString();
             AddLog(strLongTime + " 图片获取线程初始化...");
-            for (uintID = Convert.ToUInt32(strStartID); uintID <= uintEndID; uintID++)
+            for (uintID = uintStartID; uintID <= uintEndID; uintID++)
             {
                 //图片获取
                 string strPageURL = "http://tu.178.com/picture/show/" + uintID;
                 bool blnResult = isUrlFound(strPageURL);
-                if (blnResult.ToString() == "True")
+                if (blnResult)
                 {
                     HttpWebRequest httprequest = (HttpWebRequest)WebRequest.Create(strPageURL);
                     HttpWebResponse httpresponse = (HttpWebResponse)httprequest.GetResponse();
@@ -351,12 +351,12 @@ namespace _178ImageBatchDL
             AddLog(strLongTime + " 图片获取线程初始化...");
             // The loop counts down with uint. It ends because the handler rejects an end ID of 0;
             // with an end of 0 the counter would wrap past zero and the loop would never end.
-            for (uintID = Convert.ToUInt32(strStartID); uintID >= uintEndID; uintID--)
+            for (uintID = uintStartID; uintID >= uintEndID; uintID--)
             {
                 //图片获取
                 string strPageURL = "http://tu.178.com/picture/show/" + uintID;
                 bool blnResult = isUrlFound(strPageURL);
-                if (blnResult.ToString() == "True")
+                if (blnResult)
                 {
                     HttpWebRequest httprequest = (HttpWebRequest)WebRequest.Create(strPageURL);
                     HttpWebResponse httpresponse = (HttpWebResponse)httprequest.GetResponse();

@@ -589,7 +589,6 @@ namespace _178ImageBatchDL
                 AddLog(strTime + " 正在拉取ID...");
                 OnUI(() => prgLog.Maximum = intPicCount);
                 OnUI(() => prgLog.Value = 0);
-                //**********ImgaeIDSetFunc**********
                 int intPageIndex;
                 for (intPageIndex = 1; intPageIndex <= intPageCount; intPageIndex++)
                 {
@@ -616,7 +615,6 @@ namespace _178ImageBatchDL
                 }      
                 {
                     #region GetImagePath
-                        //************SerchFuncSet************//
                         //图片获取
                         currentTime = new DateTime();
                         currentTime = DateTime.Now;
